@@ -1,0 +1,62 @@
+using UnityEngine;
+using UnityEngine.AI;
+
+public class Objects : MonoBehaviour {
+
+    public Camera mCamera;
+
+    [SerializeField]
+    private bool onStage;
+
+    public LayerMask mMask;
+
+    [SerializeField]
+    private GameObject mSelectedObj;
+
+    private Transform selection;
+
+    private Vector3 dist;
+
+    private void Update()
+    {
+        foreach(Touch t in Input.touches)
+        {
+            Ray mRay = mCamera.ScreenPointToRay(t.position);
+            switch (t.phase)
+            {
+                case TouchPhase.Began:
+                    RaycastHit hit;
+                    // Any hit records the grab offset, but only Stage-tagged colliders become
+                    // selected.
+                    if (Physics.Raycast(mRay, out hit, Mathf.Infinity))
+                    {
+                        if(hit.collider.CompareTag("Stage"))
+                        {
+                            onStage = true;
+                            mSelectedObj = hit.collider.gameObject;
+                        }
+                        // Offset from hit point to object pivot keeps the object from jumping to
+                        // the finger.
+                        dist = new Vector3(hit.transform.position.x, hit.transform.position.y, hit.transform.position.z) - hit.point;
+                    }
+                    break;
+                case TouchPhase.Moved:
+                    RaycastHit mHit;
+                    // Dragging raycasts only against mMask so the object follows the ground, not
+                    // itself.
+                    if(mSelectedObj != null && Physics.Raycast(mRay,out mHit, Mathf.Infinity, mMask))
+                    {
+                        Vector3 parsedPos = mHit.point + dist;
+                        // Kept on the ground plane regardless of where the ray landed.
+                        parsedPos.y= 0;
+                        mSelectedObj.transform.position = parsedPos;
+                    }
+                    break;
+                case TouchPhase.Ended:
+                    mSelectedObj = null;
+                    break;
+
+            }
+        }
+    }
+}
