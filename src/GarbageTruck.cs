@@ -35,6 +35,7 @@ public class GarbageTruck : MonoBehaviour
             trashTarget = target;
             targetPos = targetPositionM;
             actionTypes = ActionType.entering;
+            agent.isStopped = false;
             agent.SetDestination(entryPositions[0].position);
             doingTrashTakeout = true;
         }
@@ -78,9 +79,9 @@ public class GarbageTruck : MonoBehaviour
                 }
                 else
                 {
-                    // Moving on needs exitPositions to have at least curPt+2 entries; the run only
-                    // finishes when curPt reaches 7, which takes at least 8 exit points.
-                    if (curPt < exitPositions.Length)
+                    // Moving on stops at the last exit point; the run only finishes when curPt
+                    // reaches 7 there, which takes 8 exit points.
+                    if (curPt < exitPositions.Length - 1)
                     {
                         curPt++;
                         agent.SetDestination(exitPositions[curPt].position);
@@ -93,8 +94,7 @@ public class GarbageTruck : MonoBehaviour
                             SetBeingCalled();
                         }
                         // The truck is teleported to its start pose instead of driving there;
-                        // isStopped is never cleared here, so the agent stays stopped on the next
-                        // run.
+                        // TakeOutTrash clears isStopped for the next run.
                         transform.position = startTransform.position;
                         transform.rotation = startTransform.rotation;
                         doingTrashTakeout = false;

@@ -38,12 +38,12 @@ public class VendorProperties : MonoBehaviour
     public Transform lineExit;
 
     /// <summary>
-    /// MoneyMade is the running total, and that whole total is passed to UpdateMoney on every sale.
+    /// MoneyMade is the running total; each sale passes only its own amount to UpdateMoney.
     /// </summary>
     public void SetPurchase(int amt)
     {
         MoneyMade += amt;
-        playMoneyManager.UpdateMoney(MoneyMade, true);
+        playMoneyManager.UpdateMoney(amt, true);
         FoodManager.RemoveFoodItem(vendorNumber, amt);
         foodMan.UpdateCurrentQuantity();
 
