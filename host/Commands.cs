@@ -129,7 +129,7 @@ public class Commands
 			o.WriteLine(tile ? "no " + n : "no tile is being dragged");
 			return;
 		}
-		PointerEventData e = new PointerEventData(EventSystem.current) { position = new Vector2(slot.transform.position.x, slot.transform.position.y) };
+		PointerEventData e = new PointerEventData(EventSystem.current);
 		bool enter = slot.gameObject.activeInHierarchy && slot.raycastTarget;
 		SlotTrigger trig = slot.GetComponent<SlotTrigger>();
 		if (enter && trig)
@@ -147,7 +147,8 @@ public class Commands
 	{
 		T best = null;
 		int rank = 0;
-		foreach (Transform t in Under(GameObject.Find("Canvas").transform))
+		GameObject canvas = GameObject.Find("Canvas");
+		foreach (Transform t in canvas ? Under(canvas.transform) : new Transform[0])
 		{
 			T c = t.GetComponent<T>();
 			if (!c || !Match(t, n.Split('/')))

@@ -40,8 +40,6 @@ public static partial class Scenes
 
 	static T A<T>(this GameObject g) where T : Component => g.AddComponent<T>();
 
-	static Transform T(this GameObject g) => g.transform;
-
 	static T[] Arr<T>(int n, Func<int, T> f)
 	{
 		T[] r = new T[n];

@@ -78,8 +78,8 @@ public static partial class Scenes
 		GameObject cw = fm.ConstructWindow = G("ConstructWindow", c, on: false);
 		Transform ct = cw.transform;
 		TabMenu cMenu = cw.A<TabMenu>();
-		Button miscTab = Btn(ct, "UpdateTabSelected1", () => cMenu.UpdateTabSelected(1));
 		Button foodTab = Btn(ct, "UpdateTabSelected0", () => cMenu.UpdateTabSelected(0));
+		Button miscTab = Btn(ct, "UpdateTabSelected1", () => cMenu.UpdateTabSelected(1));
 		Button stageTab = Btn(ct, "UpdateTabSelected2", () => cMenu.UpdateTabSelected(2));
 		Button cClose = Btn(ct, "EnableDisableBottomTrue", () => cw.SetActive(false), () => fm.EnableDisableBottom(true));
 		cMenu.btnImages = new[] { Img(foodTab), Img(miscTab), Img(stageTab) };
@@ -87,7 +87,7 @@ public static partial class Scenes
 		cMenu.tabItems = ctab.Select(t => t.gameObject).ToArray();
 		Button[] foodB = pm.lockedBtns_Concession = Arr(12, i => Vend(ctab[0], foodT[i]));
 		Button[] miscB = pm.lockedBtns_Misc = Arr(21, i => Vend(ctab[1], miscT[i]));
-		up.stageButtons = pm.lockedBtns_Stages = Arr(5, i => Btn(ctab[2], "BuyAStage" + i, stageNames[i] + " $15000", () => up.BuyAStage(i)));
+		up.stageButtons = pm.lockedBtns_Stages = Arr(5, i => Btn(ctab[2], "BuyAStage" + i, stageNames[i] + " $" + up.StagePrice, () => up.BuyAStage(i)));
 		up.boughtImages = Arr(5, i => G("boughtImages" + i, up.stageButtons[i].transform, on: false));
 		up.stageNames = stageNames;
 		up.mFestManager = fm;
