@@ -18,6 +18,8 @@ public class ItemDragHandler : MonoBehaviour, IEndDragHandler
         spawnPoint = spawnPos;
         timeCoord = coord;
         itemNum = num;
+        // The tile sits in its spawn area, which its zero offsets fill.
+        transform.SetParent(spawnPos);
         GetComponentInChildren<Text>().text = newName;
     }
 

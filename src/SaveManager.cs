@@ -131,9 +131,10 @@ public class SaveManager : MonoBehaviour {
 			tiles[i].ReloadValues();
 		}
 
+		// Locks first, so a bought stage's button stays off.
+		PlayerManager.playerMan.GetPlayerItemLocks(data.lockStatus_Concession, data.lockStatus_Misc, data.lockStatus_Stages);
 		UpgradesManager.UpdatePurchasedStages();
 		TimelineCoordinator.LoadStageStuff();
-		PlayerManager.playerMan.GetPlayerItemLocks(data.lockStatus_Concession, data.lockStatus_Misc, data.lockStatus_Stages);
 
 		loading = false;
 	}

@@ -20,12 +20,18 @@ public abstract class GameTest
 
 	protected GameTest()
 	{
+		Restart();
+		Scenes.Register();
+		commands = new Commands(output);
+	}
+
+	// A new run of the game on the same data folder.
+	protected void Restart()
+	{
 		Engine.Reset();
 		foreach (var s in firstStatics)
 			s.Key.SetValue(null, Copy(s.Value));
 		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", dataPath);
-		Scenes.Register();
-		commands = new Commands(output);
 	}
 
 	static IEnumerable<FieldInfo> Statics() =>
