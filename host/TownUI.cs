@@ -93,9 +93,8 @@ public static partial class Scenes
 		up.mFestManager = fm;
 		up.mPlayManager = pm;
 		up.timeCoord = tc;
-		// Locks: the coaster is locked, and SetVendor checks propsLocked.
+		// Locks: the coaster is locked; propsLocked is left blank.
 		pm.propsLocked = new bool[33];
-		pm.propsLocked[24] = true;
 		pm.lockStatus_Concession = new bool[12];
 		pm.lockStatus_Misc = new bool[21];
 		pm.lockStatus_Misc[20] = true;
