@@ -1,19 +1,18 @@
 using UnityEngine;
 
 /// <summary>
-/// Fills from 0 to 1 with attendees' waste; when full it calls the garbage truck once.
+/// Fills from 0 to 1 with attendees' waste; while full, each visit calls the garbage truck.
 /// </summary>
 public class DumpsterFill : MonoBehaviour
 {
     public float curAmt;
-    bool calledTruck;
 
+    // A call that finds the truck out on a run is dropped, so the next visit calls again.
     public void AddWaste(float amt)
     {
         curAmt = Mathf.Min(curAmt + amt, 1f);
-        if (curAmt >= 1f && !calledTruck)
+        if (curAmt >= 1f)
         {
-            calledTruck = true;
             FindObjectOfType<GarbageTruck>().TakeOutTrash(this, transform.position);
         }
     }
@@ -22,6 +21,5 @@ public class DumpsterFill : MonoBehaviour
     public void EmptyWaste()
     {
         curAmt = 0;
-        calledTruck = false;
     }
 }

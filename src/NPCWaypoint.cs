@@ -20,6 +20,8 @@ public class NPCWaypoint : MonoBehaviour
 	{
 		motor = GetComponent<NPCMotor>();
 		agent = GetComponent<NavMeshAgent>();
+		// Each attendee pays the regular ticket at the gate.
+		FestivalManager.AddMoneyTicket();
 		FestivalManager.mThisManager.AddDestinationsToNPC(motor);
 		foreach (Transform stage in FestivalManager.mThisManager.stageDestinations)
 		{
