@@ -160,7 +160,6 @@ public static partial class Scenes
 		GameObject hp = G("hirePopup", tt, on: false);
 		HireTalent ht = tc.hireScript = hp.A<HireTalent>();
 		ht.hirePopup = hp;
-		ht.timeCoord = tc;
 		ht.talentNameText = Txt(hp.transform, "talentNameText");
 		Button hire = Btn(hp.transform, "HireATalent", tc.HireATalent, () => hp.SetActive(false));
 		Btn(hp.transform, "hirePopupClose", () => hp.SetActive(false));

@@ -2,23 +2,16 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The hire popup: shows the selected act; its hire button calls Hire.
+/// The hire popup: shows the selected act; its hire button calls TimelineCoordinator.HireATalent.
 /// </summary>
 public class HireTalent : MonoBehaviour
 {
     public GameObject hirePopup;
     public Text talentNameText;
-    public TimelineCoordinator timeCoord;
 
     public void ShowName(int talentNum, string talentName)
     {
         talentNameText.text = talentName;
         hirePopup.SetActive(true);
-    }
-
-    public void Hire()
-    {
-        timeCoord.HireATalent();
-        hirePopup.SetActive(false);
     }
 }
