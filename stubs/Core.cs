@@ -152,7 +152,6 @@ namespace UnityEngine
                 if (value) Engine.Activate(this); else Engine.Deactivate(this, false);
             }
         }
-        public bool isActiveAndEnabled => live;
     }
 
     public class MonoBehaviour : Behaviour

@@ -18,8 +18,6 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static void Log(object message) => Console.Error.WriteLine(message);
-        public static void LogWarning(object message) => Console.Error.WriteLine("Warning: " + message);
         public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
         public static void LogException(Exception exception) => Console.Error.WriteLine(exception);
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
@@ -54,11 +52,6 @@ namespace UnityEngine
 
         public static string GetString(string key, string defaultValue = "") => Get(key) ?? defaultValue;
         public static void SetString(string key, string value) => Set(key, value);
-        public static int GetInt(string key, int defaultValue = 0) => int.TryParse(Get(key), out var v) ? v : defaultValue;
-        public static void SetInt(string key, int value) => Set(key, value.ToString());
-        public static bool HasKey(string key) => Get(key) != null;
-        public static void DeleteKey(string key) { var d = Load(); d.Remove(key); Save(d); }
-        public static void DeleteAll() => Save(new());
         public static void Save() { }
     }
 
@@ -83,7 +76,6 @@ namespace UnityEngine
     {
         readonly Dictionary<string, float> floats = new();
         public void SetFloat(string name, float value) => floats[name] = value;
-        public float GetFloat(string name) => floats.TryGetValue(name, out var v) ? v : 0;
     }
 
     public class Animation : Behaviour
@@ -97,7 +89,6 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip { get; set; }
         public bool isPlaying { get; private set; }
         public void Play() => isPlaying = true;
         public void PlayOneShot(AudioClip clip) => isPlaying = true;

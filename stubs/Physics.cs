@@ -71,24 +71,20 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public TouchPhase phase;
     }
 
     public static class Input
     {
-        static bool held, was, down, up;
+        static bool held, was, down;
         static Vector3 mouse;
         static Touch[] next = new Touch[0], cur = new Touch[0];
 
         public static Vector3 mousePosition => mouse;
         public static bool GetMouseButton(int button) => button == 0 && held;
         public static bool GetMouseButtonDown(int button) => button == 0 && down;
-        public static bool GetMouseButtonUp(int button) => button == 0 && up;
         public static Touch[] touches => cur;
-        public static int touchCount => cur.Length;
-        public static Touch GetTouch(int index) => cur[index];
 
         // Stand-in only: the host sets the mouse for the next frames and touches for the next frame.
         public static void SetMouse(Vector3 screenPosition, bool held) { mouse = screenPosition; Input.held = held; }
@@ -96,9 +92,9 @@ namespace UnityEngine
 
         internal static void Frame()
         {
-            down = held && !was; up = !held && was; was = held;
+            down = held && !was; was = held;
             cur = next; next = new Touch[0];
         }
-        internal static void Reset() { held = was = down = up = false; mouse = default; cur = next = new Touch[0]; }
+        internal static void Reset() { held = was = down = false; mouse = default; cur = next = new Touch[0]; }
     }
 }

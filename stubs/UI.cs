@@ -19,7 +19,6 @@ namespace UnityEngine.Events
         List<UnityAction> calls = new();
         internal List<UnityAction> persistent = new();
         public void AddListener(UnityAction call) => calls.Add(call);
-        public void RemoveListener(UnityAction call) => calls.Remove(call);
         public void RemoveAllListeners() => calls.Clear();
         public void Invoke() { foreach (var c in persistent.Concat(calls).ToArray()) try { c(); } catch (Exception e) { Debug.LogException(e); } }
     }
@@ -30,7 +29,6 @@ namespace UnityEngine.Events
         List<UnityAction<T0>> calls = new();
         internal List<UnityAction<T0>> persistent = new();
         public void AddListener(UnityAction<T0> call) => calls.Add(call);
-        public void RemoveListener(UnityAction<T0> call) => calls.Remove(call);
         public void RemoveAllListeners() => calls.Clear();
         public void Invoke(T0 arg0) { foreach (var c in persistent.Concat(calls).ToArray()) try { c(arg0); } catch (Exception e) { Debug.LogException(e); } }
     }
@@ -59,8 +57,6 @@ namespace UnityEngine.EventSystems
     {
         public PointerEventData(EventSystem eventSystem) { }
         public Vector2 position { get; set; }
-        public GameObject pointerEnter { get; set; }
-        public GameObject pointerDrag { get; set; }
     }
 
     public class EventSystem : MonoBehaviour
