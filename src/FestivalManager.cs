@@ -868,6 +868,7 @@ public class FestivalManager : MonoBehaviour {
 
 		mStageInfoCurrent = mCurrentStageInfo;
 		mStageInfo.GetComponent<StageInfoPopup>().mFireworks = mCurrentStageInfo.mFireworks;
+		mStageInfo.GetComponent<StageInfoPopup>().stageInfo = mCurrentStageInfo;
 
 		mStageInfo.SetActive(true);
 	}

@@ -379,7 +379,9 @@ public class FestivalTests : GameTest
 		Assert.Equal(13, DayNightCycle.currentHourActual);
 		Assert.False(Si.bandObject.activeSelf);
 		int cash = PlayerManager.mCurrentCash;
-		Run("click 340 -210", "press SetRepairStage", "press SetStageUnSelected");
+		// Opened from the bottom bar, the popup shows and repairs the active stage.
+		Assert.Contains("healthSlider = 1", Run("press OpenStageInfo", "press SetRepairStage", "wait 0.1", "look"));
+		Run("press SetStageUnSelected");
 		Assert.Equal(cash - 1500, PlayerManager.mCurrentCash);
 		Assert.False(Si.bandObject.activeSelf);
 		Run("wait 8");
