@@ -2,13 +2,17 @@ using UnityEngine;
 using UnityEngine.AI;
 
 /// <summary>
-/// On each attendee: a click on a person with a problem sends the police.
+/// On each attendee: a click on a person with a problem sends a police officer who is free.
+/// With none free the person stays in trouble and can be clicked again.
 /// </summary>
 public class NPCIssue : MonoBehaviour
 {
 	public void SendHelpToNPC()
 	{
-		NPCManager.currentPoliceNPC[0].DoPoliceWork(transform.position, GetComponent<NavMeshAgent>());
+		NPCWander police = NPCManager.currentPoliceNPC.Find(p => !p.doingPolicework);
+		if (police == null)
+			return;
+		police.DoPoliceWork(transform.position, GetComponent<NavMeshAgent>());
 		tag = "PersonNPC";
 	}
 }

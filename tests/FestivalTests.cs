@@ -209,16 +209,22 @@ public class FestivalTests : GameTest
 		Props();
 		Run("wait 42");
 		GameObject p = GameObject.FindGameObjectWithTag("NPCProblem");
-		NavMeshAgent a = p.GetComponent<NavMeshAgent>();
+		Run("wait 36");
+		GameObject q = GameObject.FindGameObjectsWithTag("NPCProblem").Single(o => o != p);
+		NavMeshAgent a = p.GetComponent<NavMeshAgent>(), b = q.GetComponent<NavMeshAgent>();
 		Assert.True(a.isStopped);
-		Vector3 v = p.transform.position;
-		Run($"click {v.x} {v.z}");
+		// The one officer goes to the first; the second click finds none free.
+		Run($"click {p.transform.position.x} {p.transform.position.z}", $"click {q.transform.position.x} {q.transform.position.z}");
 		Assert.Equal("PersonNPC", p.tag);
+		Assert.Equal("NPCProblem", q.tag);
 		NPCWander cop = NPCManager.currentPoliceNPC[0];
 		Assert.True(cop.doingPolicework);
 		Run("wait 20");
 		Assert.False(cop.doingPolicework);
 		Assert.False(a.isStopped);
+		Assert.True(b.isStopped);
+		Run($"click {q.transform.position.x} {q.transform.position.z}", "wait 20");
+		Assert.False(b.isStopped);
 	}
 
 	// Runs up to s seconds, a tenth at a time, till the condition holds.
