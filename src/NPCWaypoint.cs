@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using PopulationEngine;
 using UnityEngine;
 using UnityEngine.AI;
@@ -23,10 +24,9 @@ public class NPCWaypoint : MonoBehaviour
 		// Each attendee pays the regular ticket at the gate.
 		FestivalManager.AddMoneyTicket();
 		FestivalManager.mThisManager.AddDestinationsToNPC(motor);
-		foreach (Transform stage in FestivalManager.mThisManager.stageDestinations)
-		{
-			stage.GetComponentInChildren<StageInformation>().AddMotorToList(motor);
-		}
+		// One stage's crowd only, so another stage's change of hour does not free it from a show.
+		List<Transform> stages = FestivalManager.mThisManager.stageDestinations;
+		stages[Random.Range(0, stages.Count)].GetComponentInChildren<StageInformation>().AddMotorToList(motor);
 		ResetRandom();
 	}
 

@@ -71,14 +71,14 @@ public class FestivalTests : GameTest
 		Assert.Contains("timeText: 10:00", s);
 		int first = People.Length;
 		Assert.InRange(first, 10, 14);
-		s = Run("wait 28", "press bottomButtons9", "look");
+		s = Run("wait 35", "press bottomButtons9", "look");
 		Assert.True(People.Length > first);
 		Assert.Contains("mRatingText: Rating: 2", s);
 		Assert.Contains("attendeesText: Attendees: " + FestivalManager.totalAttendeePopulation, s);
 		// The first check after a wave sees 100+, past the 25 band.
 		Assert.False(AwardManager.gaveAttendees_25);
 		Assert.True(AwardManager.gaveAttendees_50 && AwardManager.gaveAttendees_250);
-		s = Run("wait 89", "look");
+		s = Run("wait 82", "look");
 		Assert.Contains("curFestDayText: Festival Day: 2", s);
 		Assert.Contains("awardText: First festival finished!", s);
 		Assert.Contains("StartFestival", s);
@@ -88,23 +88,36 @@ public class FestivalTests : GameTest
 		Assert.Contains("<festivalDay>2</festivalDay>", File.ReadAllText(Path.Combine(dataPath, "festival.xml")));
 	}
 
+	// Attendees standing at the stage's crowd area.
+	static int Crowd(StageInformation s) => People.Count(p => Vector3.Distance(p.transform.position, s.AreasToGoTo.position) < 3);
+
 	[Fact]
 	public void BookedHourPlaysAndGathersTheCrowd()
 	{
 		Ground(0, 1);
-		Run("press StartFestival", "wait 33");
+		// A Carousel at 250 -150 with the comedian booked at 14:00.
+		Run("press OpenConstructWindow", "press UpdateTabSelected2", "press BuyAStage1", "mouse 340 -160 down", "mouse 250 -150 down", "mouse 250 -150 up",
+			"press DoneSettingStage", "press buttons0", "press TalentWindow/UpdateTabSelected1", "press SelectATalent11", "press HireATalent", "press buttons4",
+			"press buttons9", "press ManageWindow/UpdateTabSelected2", "press SpawnNewTile11", "drop stage2Images2", "press buttons10");
+		StageInformation carousel = Fest.stageDestinations[1].GetComponentInChildren<StageInformation>();
+		Props();
+		Run("wait 33");
 		Assert.False(Si.bandObject.activeSelf);
 		Assert.False(Si.lightObjects[0].GetComponent<Light>().enabled);
 		Run("wait 16");
 		Assert.True(Si.bandObject.activeSelf);
 		Assert.True(Si.audSrc.isPlaying);
 		Assert.All(Si.lightObjects, l => Assert.True(l.GetComponent<Light>().enabled && l.GetComponent<LeadLight>().following));
-		Vector3 area = Si.AreasToGoTo.position;
-		Assert.True(People.Count(p => Vector3.Distance(p.transform.position, area) < 3) > 30);
+		// The idle Carousel's 13:00 left the BigTop's crowd at its show.
+		Assert.False(carousel.bandObject.activeSelf);
+		Assert.True(Crowd(Si) > 10);
 		Run("wait 2");
 		Assert.False(Si.bandObject.activeSelf || Si.audSrc.isPlaying);
 		Assert.False(Si.lightObjects[1].GetComponent<Light>().enabled);
-		Assert.DoesNotContain(O.FindObjectsOfType<NPCMotor>(), m => m.atEvent);
+		Assert.DoesNotContain(Si.curNPCmotors, m => m.atEvent);
+		Run("wait 7");
+		Assert.True(carousel.bandObject.activeSelf);
+		Assert.True(Crowd(carousel) > 10);
 	}
 
 	[Fact]
@@ -207,9 +220,10 @@ public class FestivalTests : GameTest
 	{
 		Ground(11);
 		Props();
-		Run("wait 42");
+		// A draw in which neither person stands under a prop, which would take the click.
+		Run("seed 6", "wait 42");
 		GameObject p = GameObject.FindGameObjectWithTag("NPCProblem");
-		Run("wait 36");
+		Run("wait 30");
 		GameObject q = GameObject.FindGameObjectsWithTag("NPCProblem").Single(o => o != p);
 		NavMeshAgent a = p.GetComponent<NavMeshAgent>(), b = q.GetComponent<NavMeshAgent>();
 		Assert.True(a.isStopped);
