@@ -171,7 +171,9 @@ public static partial class Scenes
 
 	static Vector3[] Corners(float h) => Arr(4, i => new Vector3(i % 2 == 0 ? -h : h, 5, i < 2 ? -h : h));
 
-	// A placeable object: corners h from its centre, a destination in front unless dest is false.
+	// A placeable object: a 1 x 1 prop probes its tile at corners h from its centre; a wider object
+	// probes each of its 3 x 3 tiles, the centre one (middleProp) carrying it in the save.
+	// A destination in front unless dest is false.
 	static PlacingObject Place(Transform pf, string n, int num, float h, bool dest)
 	{
 		GameObject g = G(n, pf);
@@ -179,9 +181,11 @@ public static partial class Scenes
 		p.objectNumber = num;
 		p.mMask = 1 << 8;
 		p.parkingMask = 1 << 9;
-		F(p, "vertexPositions", Corners(h));
-		F(p, "rayCastOn", new bool[4]);
-		F(p, "tileProps", new TileProperty[4]);
+		Vector3[] probes = h > 5 ? Arr(9, i => new Vector3(10 * (i % 3 - 1), 5, 10 * (i / 3 - 1))) : Corners(h);
+		F(p, "vertexPositions", probes);
+		F(p, "rayCastOn", new bool[probes.Length]);
+		F(p, "tileProps", new TileProperty[probes.Length]);
+		p.middleProp = probes.Length == 9 ? 4 : 0;
 		if (dest)
 			p.destinationPlace = G("destinationPlace", g.transform, 0, -h - 2).transform;
 		return p;

@@ -126,7 +126,11 @@ public class SaveManager : MonoBehaviour {
 			}
 		}
 
+		// A tile under a re-placed object keeps what the placement gave it; the rest take the save.
 		for (int i = 0; i < tiles.Length; i++) {
+			if (tiles[i].tileUsed) {
+				continue;
+			}
 			tiles[i].properties = data.tiles[i];
 			tiles[i].ReloadValues();
 		}

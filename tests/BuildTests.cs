@@ -159,4 +159,37 @@ public class BuildTests : GameTest
 		Run("press DoneSettingStage");
 		Assert.True(Fest.hasStage);
 	}
+
+	// Every tile under the stage, the lot, the campground and a tree reads as used, and a tree
+	// is refused on the stage's centre and corner.
+	void Taken()
+	{
+		foreach ((int x, int z) in new[] { (340, -200), (690, -130), (830, -170) })
+			for (int i = 0; i < 9; i++)
+				Assert.True(T(x + 10 * (i % 3 - 1), z + 10 * (i / 3 - 1)).tileUsed);
+		Assert.True(T(300, -250).tileUsed);
+		Buy(1, "SetVendor4");
+		Drag("300 -210", "340 -200");
+		Assert.Contains("DoneSettingVendor is not interactable", Run("press DoneSettingVendor"));
+		Drag("340 -200", "330 -210");
+		Assert.Contains("DoneSettingVendor is not interactable", Run("press DoneSettingVendor"));
+	}
+
+	[Fact]
+	public void TilesUnderPlacedObjectsStayTakenInPlayAndAfterAReload()
+	{
+		Town();
+		Stage();
+		Buy(1, "SetVendor18");
+		Run("press DoneSettingVendor");
+		Buy(1, "SetVendor21");
+		Run("press DoneSettingVendor");
+		Buy(1, "SetVendor4");
+		Drag("300 -210", "300 -250");
+		Run("press DoneSettingVendor");
+		Taken();
+		Restart();
+		Town();
+		Taken();
+	}
 }
