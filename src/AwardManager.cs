@@ -9,6 +9,7 @@ public class AwardManager : MonoBehaviour
     public static bool gaveFirstInventoryZero;
     public static bool gaveFinishedFirstFestivalAward;
     public static bool gaveStartFestivalAward;
+    public static bool gaveFirstStageBreakdown;
     public static bool gaveAttendees_25;
     public static bool gaveAttendees_50;
     public static bool gaveAttendees_250;
@@ -45,6 +46,7 @@ public class AwardManager : MonoBehaviour
                 text = "First festival started!";
                 break;
             case "FirstStageBreakdown":
+                gaveFirstStageBreakdown = true;
                 text = "A stage broke down!";
                 break;
             case "25Attendees":

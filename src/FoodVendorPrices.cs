@@ -77,10 +77,6 @@ public class FoodVendorPrices : MonoBehaviour
             if (vendorProp && isEditing)
             {
                 itemCostText.text = "$" + itemCost.ToString();
-                // The price is written before clamping, so an out-of-range entry reaches the
-                // target for one frame and is corrected the next, e.g. 5000 is written, clamped to
-                // 1000, then written again.
-                vendorProp.foodPrice = itemCost;
 
                 // Keeps prices in 1..1000; zero or negative becomes 1.
                 if (itemCost >= 1000)
@@ -91,6 +87,7 @@ public class FoodVendorPrices : MonoBehaviour
                 {
                     itemCost = 1;
                 }
+                vendorProp.foodPrice = itemCost;
             }
         }
         else
@@ -98,7 +95,6 @@ public class FoodVendorPrices : MonoBehaviour
             if(autoProps && isEditing)
             {
                 itemCostText.text = "$" + itemCost.ToString();
-                autoProps.autographPrice = itemCost;
 
                 if (itemCost >= 1000)
                 {
@@ -108,6 +104,7 @@ public class FoodVendorPrices : MonoBehaviour
                 {
                     itemCost = 1;
                 }
+                autoProps.autographPrice = itemCost;
             }
         }
     }

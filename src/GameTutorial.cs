@@ -377,6 +377,9 @@ public class GameTutorial : MonoBehaviour
             foreach (Button btn in manageItems)
                 btn.interactable = true;
 
+            foreach (Button btn in ConstructTabs)
+                btn.interactable = true;
+
             foreach (Image img in allTabs)
                 img.color = Color.white;
 
@@ -485,8 +488,8 @@ public class GameTutorial : MonoBehaviour
     }
 
     /// <summary>
-    /// Every talent button, image and text is enabled and white after the loops, so the index 0 and
-    /// 11 lines repeat what the loops already set.
+    /// Every talent button, image and text is enabled and white, except 0 and 11, the acts hired in
+    /// the tutorial, which stay disabled and grey.
     /// </summary>
     public void EnableAllTalentExceptTwo()
     {
@@ -499,13 +502,13 @@ public class GameTutorial : MonoBehaviour
         foreach (Text txt in talentTexts)
             txt.color = Color.white;
 
-        talentButtons[0].interactable = true;
-        talentImages[0].color = Color.white;
-        talentTexts[0].color = Color.white;
+        talentButtons[0].interactable = false;
+        talentImages[0].color = Color.grey;
+        talentTexts[0].color = Color.grey;
 
-        talentButtons[11].interactable = true;
-        talentImages[11].color = Color.white;
-        talentTexts[11].color = Color.white;
+        talentButtons[11].interactable = false;
+        talentImages[11].color = Color.grey;
+        talentTexts[11].color = Color.grey;
     }
 
     public void DisableStageTime(int timeEnable)

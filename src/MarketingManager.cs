@@ -47,6 +47,8 @@ public class MarketingManager : MonoBehaviour {
         ChangeSocial();
         ChangeInfomercial();
         ChangeStreet();
+        // Setting the defaults is not the player moving a slider.
+        movedSocial = movedTele = movedStreet = false;
     }
 
     public void ChangeSocial()

@@ -54,6 +54,7 @@ public class NPCWander : MonoBehaviour {
         // Stopping coroutines cancels a pending WaitForNextPlace so it cannot overwrite this
         // destination.
         StopAllCoroutines();
+        didReset = false;
         agent.SetDestination(goToPos.position);
         mSetPos = goToPos.position;
     }
@@ -61,6 +62,7 @@ public class NPCWander : MonoBehaviour {
     public void DoPoliceWork(Vector3 goToPos, NavMeshAgent npcAgent)
     {
         StopAllCoroutines();
+        didReset = false;
         doingPolicework = true;
         curNPCagentToHelp = npcAgent;
         // Y is flattened to 0 to match the height used for arrival checks.
@@ -87,16 +89,16 @@ public class NPCWander : MonoBehaviour {
             avatar.SetFloat("Speed", currentSpeed);
         float dist = Vector3.Distance(transform.position, mSetPos);
         // Arrival means within 2 units with no pending path and nearly stopped.
-        if (!agent.pathPending && dist <= 2)
+        if (!agent.pathPending && dist <= 2 && !didReset)
         {
             if (!agent.hasPath || agent.velocity.sqrMagnitude <= 2f)
             {
+                // One wait per arrival; SetRandomPlace or a new order clears didReset.
+                didReset = true;
                 if (!isPolice)
                 {
                     if (!doingMaintainence)
                     {
-                        // While waiting after arrival, this branch fires every frame, so several
-                        // waits may be queued.
                         StartCoroutine(WaitForNextPlace());
                     }
                     else

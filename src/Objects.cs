@@ -26,18 +26,17 @@ public class Objects : MonoBehaviour {
             {
                 case TouchPhase.Began:
                     RaycastHit hit;
-                    // Any hit records the grab offset, but only Stage-tagged colliders become
-                    // selected.
+                    // Only a Stage-tagged collider is selected and records the grab offset.
                     if (Physics.Raycast(mRay, out hit, Mathf.Infinity))
                     {
                         if(hit.collider.CompareTag("Stage"))
                         {
                             onStage = true;
                             mSelectedObj = hit.collider.gameObject;
+                            // Offset from hit point to object pivot keeps the object from jumping
+                            // to the finger.
+                            dist = new Vector3(hit.transform.position.x, hit.transform.position.y, hit.transform.position.z) - hit.point;
                         }
-                        // Offset from hit point to object pivot keeps the object from jumping to
-                        // the finger.
-                        dist = new Vector3(hit.transform.position.x, hit.transform.position.y, hit.transform.position.z) - hit.point;
                     }
                     break;
                 case TouchPhase.Moved:
@@ -53,6 +52,7 @@ public class Objects : MonoBehaviour {
                     }
                     break;
                 case TouchPhase.Ended:
+                case TouchPhase.Canceled:
                     mSelectedObj = null;
                     break;
 

@@ -89,6 +89,7 @@ public class SaveManager : MonoBehaviour {
 		AwardManager.gaveAttendees_1000 = a[7];
 		AwardManager.showedNeedTrashCans = a[8];
 		AwardManager.showedNeedCampground = a[9];
+		AwardManager.gaveFirstStageBreakdown = a[10];
 
 		TileProperty[] tiles = FindObjectsOfType<TileProperty>();
 
@@ -168,7 +169,8 @@ public class SaveManager : MonoBehaviour {
 			AwardManager.gaveStartFestivalAward, AwardManager.gaveAttendees_25,
 			AwardManager.gaveAttendees_50, AwardManager.gaveAttendees_250,
 			AwardManager.gaveAttendees_500, AwardManager.gaveAttendees_1000,
-			AwardManager.showedNeedTrashCans, AwardManager.showedNeedCampground
+			AwardManager.showedNeedTrashCans, AwardManager.showedNeedCampground,
+			AwardManager.gaveFirstStageBreakdown
 		};
 
 		foreach (TileProperty tile in FindObjectsOfType<TileProperty>()) {

@@ -51,7 +51,8 @@ public class SimpleTraffic : MonoBehaviour {
 		goToPark = true;
 	}
 
-	float parkEntranceDist;
+	// Far until the entrance is known, so a waypoint reached before that does not turn the car in.
+	float parkEntranceDist = Mathf.Infinity;
 
 	[SerializeField]
 	private Transform target;
@@ -167,8 +168,8 @@ public class SimpleTraffic : MonoBehaviour {
     public Transform[] parkingLotGoToSpots;
 
     /// <summary>
-    /// First call claims a free spot; later calls drive to its go-to point, then to the spot, and
-    /// then freeze the car.
+    /// First call claims a free spot (while none is free the car waits); later calls drive to its
+    /// go-to point, then to the spot, and then freeze the car.
     /// </summary>
     void MoveNavMesh()
     {	//If the agent has not been enabled then do so.
@@ -181,15 +182,18 @@ public class SimpleTraffic : MonoBehaviour {
         if (foundSpot == false)
         {
 			//For every spot, if there is not a car at the position. Then that is the spot that they have to go to.
+			GoToInt = -1;
 			for( int i = 0; i < parkLotScript.spotsTaken.Length; i ++ )
 			{
-				// The loop keeps the last free index; if none is free, GoToInt keeps its old value
-				// (0 at first).
+				// The loop keeps the last free index.
 				if( parkLotScript.spotsTaken[i] == false)
 				{
 					GoToInt = i;//They will take the last one that is available.
 				}
 			}
+			// With every spot taken the car waits at the entrance and looks again next frame.
+			if (GoToInt < 0)
+				return;
 
 			parkLotScript.SetSpotTaken(GoToInt);
 

@@ -20,8 +20,10 @@ public class StageInfoPopup : MonoBehaviour {
     //called by button to repair the stage
     public void SetRepairStage()
     {
-        // A repair always costs 1500, even if cash goes negative.
-        playerMan.UpdateMoney(1500, false);
+        // A repair costs 1500, even if cash goes negative; with no maintenance worker nothing is
+        // repaired or charged.
+        if (NPCManager.currentMaintNPC.Count > 0)
+            playerMan.UpdateMoney(1500, false);
         stageInfo.RepairStage();
     }
 

@@ -161,7 +161,7 @@ public class StageInformation : MonoBehaviour
                 // Clamped to 0 because the last frame's subtraction can overshoot below zero.
                 mStageHealth = 0.0f;
 
-                if (AwardManager.gaveFinishedFirstFestivalAward == false)
+                if (AwardManager.gaveFirstStageBreakdown == false)
                 {
                     AwardManager.GiveAward("FirstStageBreakdown");
                 }

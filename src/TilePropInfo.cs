@@ -56,6 +56,7 @@ public class TilePropInfo : MonoBehaviour
 
     public void SetAutoProperties(AutographTent tent)
     {
+        vendProps = null;
         autoProps = tent;
 
         titleNameUI.text = autoProps.title;

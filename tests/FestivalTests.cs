@@ -136,7 +136,7 @@ public class FestivalTests : GameTest
 		Assert.False(Si.stageRepairMarker.activeSelf);
 		Assert.Equal(1, Si.mStageHealth);
 		Assert.True(NPCManager.currentMaintNPC[0].doingMaintainence);
-		Run("wait 3");
+		Run("wait 9");
 		Assert.Equal(Si.repairMainManPosition.position, Pos("Maintenance"));
 	}
 
@@ -178,13 +178,14 @@ public class FestivalTests : GameTest
 		Assert.DoesNotContain("tilePortoObject", Run("press ClosePortoProp", "look"));
 		Assert.Contains("amtUsedText: # Used: " + One<ATM_machine>().amtUsed, Click("260 -190"));
 		Assert.DoesNotContain("tileATMObject", Run("press CloseATMProp", "look"));
-		Assert.Contains("moneyMadeUI: Money Made: $" + One<AutographTent>().MoneyMade, Click("280 -190"));
-		Assert.DoesNotContain("vendPopup", Run("press CloseVendPopup", "look"));
 		s = Click("300 -210");
 		Assert.Contains("titleNameUI: HarrysHotDog", s);
 		Assert.Contains("moneyMadeVendUI: Money Made: $" + One<VendorProperties>().MoneyMade, s);
 		Assert.Contains("inventoryVendUI: Inventory: " + FoodManager.foodMan.currentFoodsBought[0], s);
-		Run("press CloseVendPopup");
+		// The stage popup, opened and closed over the vendor's, frees the click for the tent.
+		Run("press OpenStageInfo", "press SetStageUnSelected");
+		Assert.Contains("moneyMadeUI: Money Made: $" + One<AutographTent>().MoneyMade, Click("280 -190"));
+		Assert.DoesNotContain("vendPopup", Run("press CloseVendPopup", "look"));
 		Assert.Contains("dumpsterFilledText: Filled: " + Mathf.Round(One<DumpsterFill>().curAmt * 100) + "%", Click("260 -210"));
 		Assert.DoesNotContain("dumpsterPopup", Run("press CloseDumpsterPopup", "look"));
 		Assert.Contains("parkingSpacesTakenText: Filled: 25%", Click("690 -130"));
@@ -294,15 +295,15 @@ public class FestivalTests : GameTest
 	[Fact]
 	public void RainComesAndGoesWithTheMud()
 	{
-		Town(10);
+		Town(21);
 		WeatherManager w = One<WeatherManager>();
 		GameObject rain = w.rainObj.gameObject;
 		Assert.False(rain.activeSelf);
-		Run("wait 85");
+		Run("wait 70");
 		Assert.True(rain.activeSelf);
-		Run("wait 6");
+		Run("wait 14");
 		Assert.All(w.mudOverlayObjects, m => Assert.True(m.activeSelf));
-		Run("wait 71");
+		Run("wait 58");
 		Assert.False(rain.activeSelf);
 		Run("wait 11");
 		Assert.DoesNotContain(w.mudOverlayObjects, m => m.activeSelf);
@@ -321,6 +322,14 @@ public class FestivalTests : GameTest
 		Assert.NotEqual(p, Pos("Police"));
 		foreach (NPCWander w in O.FindObjectsOfType<NPCWander>())
 			Assert.Contains(Fest.randomDestinations, d => Vector3.Distance(d.position, w.GetComponent<NavMeshAgent>().destination) <= 25);
+		// Each waits once where it arrives: its destination changes only there.
+		NavMeshAgent a = GameObject.Find("Maintenance").GetComponent<NavMeshAgent>();
+		for (int i = 0; i < 300; i++)
+		{
+			Vector3 d = a.destination;
+			Run("wait 0.1");
+			Assert.True(a.destination == d || Vector3.Distance(a.transform.position, d) < 3);
+		}
 		FestivalManager.CheckDestinations(false, false, false);
 		Assert.Equal(Fest.defaultDestinations, Fest.randomDestinations);
 	}

@@ -29,6 +29,9 @@ public class TutorialTests : GameTest
 		Assert.True(SaveManager.didTutorial);
 		Assert.Contains("<didTutorial>true</didTutorial>", File.ReadAllText(Path.Combine(dataPath, "festival.xml")));
 		Assert.DoesNotContain("(disabled)", Run("look"));
+		// The acts hired in the tutorial stay hired.
+		Assert.Contains("SelectATalent0 (disabled)", Run("press buttons0", "look"));
+		Assert.Contains("SelectATalent11 (disabled)", Run("press UpdateTabSelected1", "look"));
 		Run("wait 10");
 		Assert.Null(GameObject.Find("Tutorial"));
 	}
