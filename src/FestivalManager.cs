@@ -486,19 +486,19 @@ public class FestivalManager : MonoBehaviour {
 		}
 
 		if (TypeOfObject == 1) {
-			GameObject hot = Instantiate(Prop_HarrysHotDog, vendSpawn.position, vendSpawn.rotation) as GameObject;
+			GameObject hot = Instantiate(Prop_HarrysHotDog, vendSpawn.position, vendSpawn.rotation);
 			mObjToRotate = hot.transform;
 			AddToVendorBoughtList(hot.GetComponent<PlacingObject>());
 		}
 
 		if (TypeOfObject == 2) {
-			GameObject cheese = Instantiate(Prop_CheesisBurger, vendSpawn.position, vendSpawn.rotation) as GameObject;
+			GameObject cheese = Instantiate(Prop_CheesisBurger, vendSpawn.position, vendSpawn.rotation);
 			mObjToRotate = cheese.transform;
 			AddToVendorBoughtList(cheese.GetComponent<PlacingObject>());
 		}
 		
 		if (TypeOfObject == 3) {
-			GameObject sub = Instantiate(Prop_SuperSubs, vendSpawn.position, vendSpawn.rotation) as GameObject;
+			GameObject sub = Instantiate(Prop_SuperSubs, vendSpawn.position, vendSpawn.rotation);
 			mObjToRotate = sub.transform;
 			AddToVendorBoughtList(sub.GetComponent<PlacingObject>());
 		}
@@ -1016,8 +1016,7 @@ public class FestivalManager : MonoBehaviour {
 					EnableDisableBottom(true);
 
 					if (isInGameTutorial) {
-						GameTutorial mTemp = GameObject.Find("Tutorial").GetComponent<GameTutorial>();
-						mTemp.SelectNextStage();
+						GameObject.Find("Tutorial").GetComponent<GameTutorial>().SelectNextStage();
 					}
 				}
 			}
@@ -1062,8 +1061,7 @@ public class FestivalManager : MonoBehaviour {
 				EnableDisableBottom(true);
 
 				if (isInGameTutorial) {
-					GameTutorial mTemp = GameObject.Find("Tutorial").GetComponent<GameTutorial>();
-					mTemp.SelectNextStage();
+					GameObject.Find("Tutorial").GetComponent<GameTutorial>().SelectNextStage();
 				}
 			}
 		}
@@ -1092,7 +1090,7 @@ public class FestivalManager : MonoBehaviour {
 		if (totalSpawned < maxAttendees) {
 			mAudSource.Play();
 
-			int randomToSpawn = Mathf.RoundToInt(UnityEngine.Random.Range(10, 15));
+			int randomToSpawn = UnityEngine.Random.Range(10, 15);
 			// Population is credited at 5 per spawned person, matching the factor used in
 			// BeginFestival.
 			totalAttendeePopulation += randomToSpawn * 5;
@@ -1128,8 +1126,7 @@ public class FestivalManager : MonoBehaviour {
 	}
 
 	public static void AddMoneyTicket() {
-		int mAddPrice = Mathf.RoundToInt(mThisManager.mTicketRegularPrice);
-		mThisManager.mPlayerManager.UpdateMoney(mAddPrice, true);
+		mThisManager.mPlayerManager.UpdateMoney(mThisManager.mTicketRegularPrice, true);
 	}
 
 	// This is where you start the day
@@ -1141,11 +1138,8 @@ public class FestivalManager : MonoBehaviour {
 		mThisManager.curFestDayText.text = "Festival Day: " + currentFestivalDay.ToString();
 		mThisManager.curFestDayStarted_Text.text = "Festival Day: " + currentFestivalDay.ToString();
 
-		// attendanceMulti is computed but never read; the rounded value below repeats the same
-		// product and divides it by 4. Each factor scales attendance linearly, so a zero band plus
-		// comedian sum, a zero location or advertisement factor, or a ticket multiplier of exactly
-		// 1 makes attendance 0.
-		float attendanceMulti = (1f - Global_FestivalTicketMultiplier) * (TimelineCoordinator.Global_BandMultiplier + TimelineCoordinator.Global_ComedianMultiplier) * Global_FestivalLocationMultiplier * MarketingManager.Global_AdvertisementMultiplier * 100;
+		// Each factor scales attendance linearly, so a zero band plus comedian sum, a zero location
+		// or advertisement factor, or a ticket multiplier of exactly 1 makes attendance 0.
 		// With ticket multiplier 0.2, band plus comedian 1, location 1 and advertisement 1, this
 		// gives 0.8 * 100 / 4 = 20. A ticket multiplier above 1 makes the result negative.
 		mThisManager.dailyAttendance = Mathf.RoundToInt((1f - Global_FestivalTicketMultiplier) * (TimelineCoordinator.Global_BandMultiplier + TimelineCoordinator.Global_ComedianMultiplier) * Global_FestivalLocationMultiplier * MarketingManager.Global_AdvertisementMultiplier * 100 / 4);
@@ -1166,12 +1160,7 @@ public class FestivalManager : MonoBehaviour {
 		// attendance gives 31, which is 1 star, and 641 attendance gives 1000, which is 4 stars.
 		int apprecRating = Mathf.RoundToInt(1.56f * convertedAmt);
 
-		int totalAmt = Mathf.RoundToInt(convertedAmt);
-
-		// calculatedCost is computed but not read in this method.
-		int calculatedCost = Mathf.RoundToInt(totalAmt * apprecRating);
-
-		totalCrowd = totalAmt;
+		totalCrowd = convertedAmt;
 
 		int starCount = 1;
 
@@ -1200,8 +1189,8 @@ public class FestivalManager : MonoBehaviour {
 		// it runs at five times the head count.
 		if (mThisManager.maxAttendees > 0) {
 			// The int overload of Random.Range excludes the upper bound, so a wave is 10 to 14
-			// people. RoundToInt only converts the int to float and back.
-			int randomToSpawn = Mathf.RoundToInt(UnityEngine.Random.Range(10, 15));
+			// people.
+			int randomToSpawn = UnityEngine.Random.Range(10, 15);
 			mThisManager.totalSpawned += randomToSpawn;
 			totalAttendeePopulation += randomToSpawn * 5;
 			// The coroutine is started here from an IEnumerator, but StopSpawning stops it by its

@@ -49,8 +49,7 @@ public class FoodVendorPrices : MonoBehaviour
     {
         if (FestivalManager.isInGameTutorial)
         {
-            GameTutorial tut = GameObject.Find("Tutorial").GetComponent<GameTutorial>();
-            tut.SelectNextStage();
+            GameObject.Find("Tutorial").GetComponent<GameTutorial>().SelectNextStage();
         }
         isEditing = false;
         vendorProp = null;

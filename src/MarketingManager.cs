@@ -100,8 +100,7 @@ public class MarketingManager : MonoBehaviour {
             {
                 if ((socialVal == 1000) && (teleVal == 1000) && (streetVal == 1000))
                 {
-                    GameTutorial tempTutorialChanger = GameObject.Find("Tutorial").GetComponent<GameTutorial>();
-                    tempTutorialChanger.SelectNextStage();
+                    GameObject.Find("Tutorial").GetComponent<GameTutorial>().SelectNextStage();
                     // Set so the tutorial stage advances once, even if the button is pressed
                     // again.
                     updatedTutorial = true;

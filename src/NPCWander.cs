@@ -127,9 +127,8 @@ public class NPCWander : MonoBehaviour {
 
     private IEnumerator WaitForNextPlace()
     {
-        float timeToWait = 5f;
         // Random.Range with ints excludes the upper bound, so the wait is 5 to 9 whole seconds.
-        timeToWait = Random.Range(5, 10);
+        float timeToWait = Random.Range(5, 10);
         yield return new WaitForSeconds(timeToWait);
         if (doingRandom)
         {

@@ -35,7 +35,7 @@ public class Objects : MonoBehaviour {
                             mSelectedObj = hit.collider.gameObject;
                             // Offset from hit point to object pivot keeps the object from jumping
                             // to the finger.
-                            dist = new Vector3(hit.transform.position.x, hit.transform.position.y, hit.transform.position.z) - hit.point;
+                            dist = hit.transform.position - hit.point;
                         }
                     }
                     break;

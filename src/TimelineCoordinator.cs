@@ -115,7 +115,7 @@ public class TimelineCoordinator : MonoBehaviour
             {
                 if (stage1TimeUsed[i])
                 {
-                    stage1Images[i].color = new Color(1, 1, 1, 1f);
+                    stage1Images[i].color = Color.white;
                 }
                 else
                 {
@@ -138,7 +138,7 @@ public class TimelineCoordinator : MonoBehaviour
             {
                 if (stage2TimeUsed[i])
                 {
-                    stage2Images[i].color = new Color(1, 1, 1, 1f);
+                    stage2Images[i].color = Color.white;
                 }
                 else
                 {
@@ -161,7 +161,7 @@ public class TimelineCoordinator : MonoBehaviour
             {
                 if (stage3TimeUsed[i])
                 {
-                    stage3Images[i].color = new Color(1, 1, 1, 1f);
+                    stage3Images[i].color = Color.white;
                 }
                 else
                 {
@@ -184,7 +184,7 @@ public class TimelineCoordinator : MonoBehaviour
             {
                 if (stage4TimeUsed[i])
                 {
-                    stage4Images[i].color = new Color(1, 1, 1, 1f);
+                    stage4Images[i].color = Color.white;
                 }
                 else
                 {
@@ -207,7 +207,7 @@ public class TimelineCoordinator : MonoBehaviour
             {
                 if (stage5TimeUsed[i])
                 {
-                    stage5Images[i].color = new Color(1, 1, 1, 1f);
+                    stage5Images[i].color = Color.white;
                 }
                 else
                 {
@@ -244,7 +244,6 @@ public class TimelineCoordinator : MonoBehaviour
     {
         int stageNum = currentSelectedTimeSlot.GetComponent<CurrentEventTime>().currentStageNumber;
         int timeNum = currentSelectedTimeSlot.GetComponent<CurrentEventTime>().currentTimeNumber;
-        int timeHourNum = currentSelectedTimeSlot.GetComponent<CurrentEventTime>().currentTimeHourNumber;
 
 
         // Cost and multiplier are added only the first time a talent is scheduled, so booking the
@@ -420,8 +419,8 @@ public class TimelineCoordinator : MonoBehaviour
         RectTransform rt = curSpawnedTile.GetComponent<Image>().rectTransform;
 
         // Zero offsets stretch the tile to fill its parent rect.
-        rt.offsetMin = new Vector2(0, 0);
-        rt.offsetMax = new Vector2(0, 0);
+        rt.offsetMin = Vector2.zero;
+        rt.offsetMax = Vector2.zero;
 
     }
     #endregion

@@ -65,7 +65,7 @@ public class WeatherManager : MonoBehaviour
 		}
 		else
 		{
-			RainOrSnow = (Random.value > .4f) ? true : false ;
+			RainOrSnow = Random.value > .4f;
 		}
 
 		// Cancels any mud spreading or drying still pending so show and hide never run together.
