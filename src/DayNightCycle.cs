@@ -26,7 +26,7 @@ public class DayNightCycle : MonoBehaviour
 		dayCycle = this;
 	}
 
-	public static void SetMextFestivalDay()
+	public static void SetNextFestivalDay()
 	{
 		currentHourActual = dayCycle.morningHour;
 		dayCycle.hourTimer = 0f;

@@ -306,14 +306,13 @@ public class FestivalManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Despite its name, passing true enables the camera and bottom buttons, and passing false
-	/// disables them.
+	/// Passing true enables the camera and bottom buttons, and passing false disables them.
 	/// </summary>
-	public void EnableDisableBottom(bool disableBool) {
-		MobileRTSCam.cameraCanMove = disableBool;
+	public void EnableDisableBottom(bool enable) {
+		MobileRTSCam.cameraCanMove = enable;
 
 		for(int i = 0; i < uiTurnOff.Length; i++) {
-			uiTurnOff[i].interactable = disableBool;
+			uiTurnOff[i].interactable = enable;
 		}		
 	}
 
@@ -504,8 +503,8 @@ public class FestivalManager : MonoBehaviour {
 		}
 
 		if (TypeOfObject == 4) {
-			GameObject bob = Instantiate(Prop_Tree, vendSpawn.position, vendSpawn.rotation);
-			mObjToRotate = bob.transform;
+			GameObject tree = Instantiate(Prop_Tree, vendSpawn.position, vendSpawn.rotation);
+			mObjToRotate = tree.transform;
 		}
 
 		if (TypeOfObject == 5) {
@@ -514,23 +513,23 @@ public class FestivalManager : MonoBehaviour {
 		}
 
 		if (TypeOfObject == 6) {
-			GameObject lite = Instantiate(Prop_Billboard, vendSpawn.position, vendSpawn.rotation);
-			mObjToRotate = lite.transform;
+			GameObject billboard = Instantiate(Prop_Billboard, vendSpawn.position, vendSpawn.rotation);
+			mObjToRotate = billboard.transform;
 		}
 		
 		if (TypeOfObject == 7) {
-			GameObject roland = Instantiate(Prop_RotBillboard, vendSpawn.position, vendSpawn.rotation);
-			mObjToRotate = roland.transform;
+			GameObject rotBillboard = Instantiate(Prop_RotBillboard, vendSpawn.position, vendSpawn.rotation);
+			mObjToRotate = rotBillboard.transform;
 		}
 
 		if (TypeOfObject == 8) {
-			GameObject t1 = Instantiate(Prop_Plus, vendSpawn.position, vendSpawn.rotation);
-			mObjToRotate = t1.transform;
+			GameObject plus = Instantiate(Prop_Plus, vendSpawn.position, vendSpawn.rotation);
+			mObjToRotate = plus.transform;
 		}
 
 		if (TypeOfObject == 9) {
-			GameObject t2 = Instantiate(Prop_Deluxe, vendSpawn.position, vendSpawn.rotation);
-			mObjToRotate = t2.transform;
+			GameObject deluxe = Instantiate(Prop_Deluxe, vendSpawn.position, vendSpawn.rotation);
+			mObjToRotate = deluxe.transform;
 		}
 
 		if (TypeOfObject == 10) {
@@ -565,8 +564,8 @@ public class FestivalManager : MonoBehaviour {
 		}
 
 		if (TypeOfObject == 16) {
-			GameObject tango = Instantiate(Prop_Dumpster, vendSpawn.position, vendSpawn.rotation);
-			mObjToRotate = tango.transform;
+			GameObject dumpster = Instantiate(Prop_Dumpster, vendSpawn.position, vendSpawn.rotation);
+			mObjToRotate = dumpster.transform;
 		}
 
 		if (TypeOfObject == 17) {
@@ -631,9 +630,9 @@ public class FestivalManager : MonoBehaviour {
 		}
 
 		if (TypeOfObject == 28) {
-			GameObject grill = Instantiate(Prop_GeekyGreek, vendSpawn.position, vendSpawn.rotation);
-			mObjToRotate = grill.transform;
-			AddToVendorBoughtList(grill.GetComponent<PlacingObject>());
+			GameObject greek = Instantiate(Prop_GeekyGreek, vendSpawn.position, vendSpawn.rotation);
+			mObjToRotate = greek.transform;
+			AddToVendorBoughtList(greek.GetComponent<PlacingObject>());
 		}
 
 		if (TypeOfObject == 29) {
@@ -1223,7 +1222,7 @@ public class FestivalManager : MonoBehaviour {
 			waitedFestivalDay = false;
 			curFestDayText.text = "Wait for it...";
 			curFestDayStarted_Text.text = "Wait for it...";
-			DayNightCycle.SetMextFestivalDay();
+			DayNightCycle.SetNextFestivalDay();
 			startedWaitPeriodForFestival = true;
 			festStartButton.gameObject.SetActive(false);
 

@@ -513,16 +513,16 @@ public class GameTutorial : MonoBehaviour
 
     public void DisableStageTime(int timeEnable)
     {
-        foreach (Image btn in stageTimes)
-            btn.raycastTarget = false;
+        foreach (Image img in stageTimes)
+            img.raycastTarget = false;
 
         stageTimes[timeEnable].raycastTarget = true;
     }
 
     public void EnableStageTime()
     {
-        foreach (Image btn in stageTimes)
-            btn.raycastTarget = true;
+        foreach (Image img in stageTimes)
+            img.raycastTarget = true;
 
         stageTimes[0].raycastTarget = false;
         stageTimes[1].raycastTarget = false;

@@ -15,7 +15,7 @@ public class Objects : MonoBehaviour {
 
     private Transform selection;
 
-    private Vector3 dist;
+    private Vector3 grabOffset;
 
     private void Update()
     {
@@ -35,7 +35,7 @@ public class Objects : MonoBehaviour {
                             mSelectedObj = hit.collider.gameObject;
                             // Offset from hit point to object pivot keeps the object from jumping
                             // to the finger.
-                            dist = hit.transform.position - hit.point;
+                            grabOffset = hit.transform.position - hit.point;
                         }
                     }
                     break;
@@ -45,7 +45,7 @@ public class Objects : MonoBehaviour {
                     // itself.
                     if(mSelectedObj != null && Physics.Raycast(mRay,out mHit, Mathf.Infinity, mMask))
                     {
-                        Vector3 parsedPos = mHit.point + dist;
+                        Vector3 parsedPos = mHit.point + grabOffset;
                         // Kept on the ground plane regardless of where the ray landed.
                         parsedPos.y= 0;
                         mSelectedObj.transform.position = parsedPos;

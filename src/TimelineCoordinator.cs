@@ -404,7 +404,7 @@ public class TimelineCoordinator : MonoBehaviour
     }
 
 
-    #region New Talento
+    #region New Talent
     public void SpawnNewTile(string newItemSpawn, int num)
     {
         // Only one spawned tile may exist, so a new one replaces the previous one.
