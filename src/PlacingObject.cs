@@ -390,9 +390,9 @@ public class PlacingObject : MonoBehaviour
                 tileProps[i].onTile = false;
                 tileProps[i].TileNormal();
                 tileProps[i] = null;
-            }//        end if
-        }//        end for
-    }//        end of ResetCurTileProps
+            }
+        }
+    }
 
     [SerializeField]
     bool onGround = true;
@@ -412,7 +412,7 @@ public class PlacingObject : MonoBehaviour
             }
         }
         return true;
-    }//        end of CheckGround
+    }
 
     private bool CheckParkGround()
     {
@@ -512,5 +512,5 @@ public class PlacingObject : MonoBehaviour
                 }
             }
         }
-    }//        end of Update
+    }
 }

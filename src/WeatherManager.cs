@@ -32,7 +32,7 @@ public class WeatherManager : MonoBehaviour
 
 	void Update()
 	{
-		// Counts real unscaled game frames via deltaTime, so the interval depends on timeScale.
+		// Counts scaled game time via deltaTime, so the interval depends on timeScale.
 		currentTimerCheck -= Time.deltaTime;//We are going to remove time. This is not accurate if we are paused during the festival.
 
 		//Every X amount of in game minutes check to see if we should modify the current weather.
