@@ -323,7 +323,6 @@ public static partial class Scenes
 		CurrentEventTime e = g.A<CurrentEventTime>();
 		e.currentStageNumber = s;
 		e.currentTimeNumber = t;
-		e.currentTimeHourNumber = 12 + t;
 		g.A<SlotTrigger>().timeCoord = tc;
 		return i;
 	}

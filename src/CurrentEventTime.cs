@@ -5,5 +5,4 @@ public class CurrentEventTime : MonoBehaviour
 {
     public int currentStageNumber;  // 1 to 5
     public int currentTimeNumber;  // 0 to 11
-    public int currentTimeHourNumber;
 }
